@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Renci.SshNet;
+using ncSystem;
+
+
+namespace AccessPROcloud
+{
+    public class SftpHelper
+    {
+
+        public class cfile
+        {
+            public string filename { get; set; }
+            public long filesize { get; set; }
+            public DateTime filedate { get; set; }
+        }
+
+        public static List<cfile> getFileList(string host, int iPort, string un, string pw, string cloudfolder)
+        {
+            using (SftpClient sftp = new SftpClient(host, iPort, un, pw))
+            {
+                try
+                {
+                    sftp.Connect();
+                    var files = sftp.ListDirectory(cloudfolder);
+
+                    List<cfile> filelist = new List<cfile>();
+                    cfile filedetail;
+                    foreach (var file in files)
+                    {
+                        // The listing includes the "." and ".." directory entries, which are
+                        // skipped. Subdirectories are still returned as entries.
+                        if ((file.Name != ".") && (file.Name != "..")) {
+                            filedetail = new cfile();
+                            filedetail.filename = file.Name;
+                            filedetail.filesize = file.Attributes.Size;
+                            filedetail.filedate = file.Attributes.LastWriteTime;
+                            filelist.Add(filedetail);
+                        }
+                    }
+                    sftp.Disconnect();
+
+                    return filelist;
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show(e.Message, "File Download Error");
+                    // A null result means the listing failed after an error was shown. An empty
+                    // list means the folder holds no files.
+                    return null;
+                }
+            }
+
+        }
+
+        public static bool uploadSFTPFile(string host, string username, string password, string lsourcefile, string destinationpath, int port)
+        {
+            bool bRetval = true;
+
+            string filename = Path.GetFileName(lsourcefile);
+
+            using (SftpClient sftp = new SftpClient(host, port, username, password))
+            {
+                try
+                {
+                    sftp.Connect();
+                    sftp.ChangeDirectory(destinationpath);
+                    // The comment on this line gives the reason for the smaller buffer. Set it
+                    // after connecting and before the transfer so it applies to the upload.
+                    sftp.BufferSize = 4 * 1024; // bypass Payload error large files
+
+                    // FileMode.Open throws when the local file is missing. The catch below turns
+                    // that into a message box and a false result.
+                    using (var fileStream = new FileStream(lsourcefile, FileMode.Open))
+                    {
+                        sftp.UploadFile(fileStream, filename);
+                    }
+
+
+                    sftp.Disconnect();
+
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show(e.Message, "Error uploading file");
+                    bRetval = false;
+                }
+
+            }
+            return bRetval;
+
+        }
+
+        public static bool downloadSFTPFile(string host, string lun, string lpw, string cloudfolder, string cloudfilename, string localfolder,int iport)
+        {
+            // Both paths are joined by plain concatenation, so each folder must end in its own
+            // separator first.
+            if (Gen.Right(cloudfolder,1) !="/")
+                cloudfolder += "/";
+
+            if (Gen.Right(localfolder, 1) != @"\")
+                localfolder += @"\";
+
+
+            string localfilename = localfolder + cloudfilename;
+            string cloudImagePath = cloudfolder + cloudfilename;
+
+            using (SftpClient sftp = new SftpClient(host, iport, lun, lpw))
+            {
+                try
+                {
+                    sftp.Connect();
+                    // OpenWrite does not truncate an existing file. A shorter download over a
+                    // longer local file leaves its old trailing bytes in place.
+                    using (Stream fileStream = File.OpenWrite(localfilename))
+                    {
+                        sftp.DownloadFile(cloudImagePath, fileStream);
+                    }
+                    sftp.Disconnect();
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show(e.Message, "Download error");
+                    return false;
+                }
+            }
+
+            // check if file exists on local drive
+            if (File.Exists(localfilename))
+                return true;
+            else
+                return false;
+
+        }
+
+        public static bool deleteSFTPFile(string host, string lun, string lpw, string cloudfolder, string cloudfilename,int iport)
+        {
+            if (Gen.Right(cloudfolder, 1) != "/")
+                cloudfolder += "/";
+
+
+            string cloudImagePath = cloudfolder + cloudfilename;
+
+            using (SftpClient sftp = new SftpClient(host, iport, lun, lpw))
+            {
+                try
+                {
+                    sftp.Connect();
+                    sftp.DeleteFile(cloudImagePath);
+                    sftp.Disconnect();
+                }
+                catch (Exception e)
+                {
+                    // The caption reads "Download error" here, even though this method deletes.
+                    MessageBox.Show(e.Message, "Download error");
+                    return false;
+                }
+            }
+
+            return true;
+
+        }
+
+
+        public static string getversion(string lfilename)
+        {
+            // "0" is returned when the file is absent. FileVersion can also be null for a file
+            // with no version resource, and callers passing this on to isversiongreater must allow
+            // for that.
+            string retval = "0";
+            if (File.Exists(lfilename))
+            {
+                FileVersionInfo lfile = FileVersionInfo.GetVersionInfo(lfilename);
+                retval = lfile.FileVersion;
+            }
+            return retval;
+        }
+
+
+
+
+        public static bool isversiongreater(string v1, string v2)
+        {
+            bool bRetval = false;
+            int iA, iB, iC, iD, iE, iF, iG, iH;
+            // Both inputs need at least four dot-separated parts, or indexing vers[3] throws
+            // IndexOutOfRangeException. A non-numeric part counts as 0.
+            string[] vers = v1.Split('.');
+            if (! int.TryParse(vers[0],out iA))
+                iA = 0;
+            if (!int.TryParse(vers[1], out iB))
+                iB = 0;
+            if (!int.TryParse(vers[2], out iC))
+                iC = 0;
+            if (!int.TryParse(vers[3], out iD))
+                iD = 0;
+
+            vers = v2.Split('.');
+            if (!int.TryParse(vers[0], out iE))
+                iE = 0;
+            if (!int.TryParse(vers[1], out iF))
+                iF = 0;
+            if (!int.TryParse(vers[2], out iG))
+                iG = 0;
+            if (!int.TryParse(vers[3], out iH))
+                iH = 0;
+
+            if (iA != iE)
+                bRetval = iA > iE;
+            else if (iB != iF)
+                bRetval = iB > iF;
+            else if (iC != iG)
+                bRetval = iC > iG;
+            else
+                bRetval = iD > iH;
+
+
+
+            return bRetval;
+
+        }
+
+    }
+}
