@@ -114,9 +114,7 @@ namespace AccessPROcloud
                 try
                 {
                     sftp.Connect();
-                    // OpenWrite does not truncate an existing file. A shorter download over a
-                    // longer local file leaves its old trailing bytes in place.
-                    using (Stream fileStream = File.OpenWrite(localfilename))
+                    using (Stream fileStream = File.Create(localfilename))
                     {
                         sftp.DownloadFile(cloudImagePath, fileStream);
                     }
@@ -155,8 +153,7 @@ namespace AccessPROcloud
                 }
                 catch (Exception e)
                 {
-                    // The caption reads "Download error" here, even though this method deletes.
-                    MessageBox.Show(e.Message, "Download error");
+                    MessageBox.Show(e.Message, "Delete error");
                     return false;
                 }
             }
@@ -169,8 +166,7 @@ namespace AccessPROcloud
         public static string getversion(string lfilename)
         {
             // "0" is returned when the file is absent. FileVersion can also be null for a file
-            // with no version resource, and callers passing this on to isversiongreater must allow
-            // for that.
+            // with no version resource; isversiongreater takes both.
             string retval = "0";
             if (File.Exists(lfilename))
             {
@@ -187,9 +183,9 @@ namespace AccessPROcloud
         {
             bool bRetval = false;
             int iA, iB, iC, iD, iE, iF, iG, iH;
-            // Both inputs need at least four dot-separated parts, or indexing vers[3] throws
-            // IndexOutOfRangeException. A non-numeric part counts as 0.
-            string[] vers = v1.Split('.');
+            // A missing or non-numeric part counts as 0, and a null version as all 0.
+            string[] vers = (v1 ?? "").Split('.');
+            Array.Resize(ref vers, 4);
             if (! int.TryParse(vers[0],out iA))
                 iA = 0;
             if (!int.TryParse(vers[1], out iB))
@@ -199,7 +195,8 @@ namespace AccessPROcloud
             if (!int.TryParse(vers[3], out iD))
                 iD = 0;
 
-            vers = v2.Split('.');
+            vers = (v2 ?? "").Split('.');
+            Array.Resize(ref vers, 4);
             if (!int.TryParse(vers[0], out iE))
                 iE = 0;
             if (!int.TryParse(vers[1], out iF))

@@ -104,7 +104,8 @@ namespace AccessPROcloud
 
         /// <summary>
         /// These fields are filled by checkCloud and then read by btnCheck_Click and loadPic, so
-        /// they hold the result of the most recent successful lookup.
+        /// they hold the result of the most recent successful lookup; picexists and the picture
+        /// are cleared at each check.
         /// </summary>
         string sSurname, sInit, sIDNo, sSID;
         string fcloud = "";
@@ -150,6 +151,8 @@ namespace AccessPROcloud
 
         private void btnCheck_Click(object sender, EventArgs e)
         {
+            picexists = false;
+            picStudent.Image = null;
             if (checkCloud(txtCard.Text))
             {
                 lblResult.Text = sSID+" = Student: " + sSurname + " " + sInit + " (" + sIDNo + ")";
