@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Renci.SshNet;
+using Renci.SshNet.Common;
 using ncSystem;
 
 
@@ -19,10 +20,25 @@ namespace AccessPROcloud
             public DateTime filedate { get; set; }
         }
 
+        // The first key a server shows is kept in known_hosts beside the program; a later
+        // connection to the same host and port is refused when the server shows another key.
+        static void checkHostKey(object sender, HostKeyEventArgs e)
+        {
+            ConnectionInfo server = ((BaseClient)sender).ConnectionInfo;
+            string hostport = server.Host + ":" + server.Port + " ";
+            string entry = hostport + Convert.ToBase64String(e.HostKey);
+            string knownfile = Gen.GetCurrDir() + "known_hosts";
+            string kept = File.Exists(knownfile) ? Array.Find(File.ReadAllLines(knownfile), l => l.StartsWith(hostport)) : null;
+            if (kept == null)
+                File.AppendAllText(knownfile, entry + Environment.NewLine);
+            e.CanTrust = kept == null || kept == entry;
+        }
+
         public static List<cfile> getFileList(string host, int iPort, string un, string pw, string cloudfolder)
         {
             using (SftpClient sftp = new SftpClient(host, iPort, un, pw))
             {
+                sftp.HostKeyReceived += checkHostKey;
                 try
                 {
                     sftp.Connect();
@@ -65,6 +81,7 @@ namespace AccessPROcloud
 
             using (SftpClient sftp = new SftpClient(host, port, username, password))
             {
+                sftp.HostKeyReceived += checkHostKey;
                 try
                 {
                     sftp.Connect();
@@ -111,6 +128,7 @@ namespace AccessPROcloud
 
             using (SftpClient sftp = new SftpClient(host, iport, lun, lpw))
             {
+                sftp.HostKeyReceived += checkHostKey;
                 try
                 {
                     sftp.Connect();
@@ -145,6 +163,7 @@ namespace AccessPROcloud
 
             using (SftpClient sftp = new SftpClient(host, iport, lun, lpw))
             {
+                sftp.HostKeyReceived += checkHostKey;
                 try
                 {
                     sftp.Connect();

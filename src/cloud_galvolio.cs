@@ -1,5 +1,6 @@
 using ncSystem;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.IO;
 using System.Net;
@@ -94,11 +95,15 @@ namespace AccessPROcloud
 
             // access.dat must exist before anything else runs. On first start, the settings dialog
             // is shown so it can be created, and then the application is asked to exit instead of
-            // loading galvolio.dat.
+            // loading galvolio.dat. Exit has no effect before the message loop starts, so the
+            // form also closes itself as soon as it loads.
             if (loadDAT())
                 loadSettings();
             else
+            {
                 System.Windows.Forms.Application.Exit();
+                Load += delegate { Close(); };
+            }
            
         }
 
@@ -146,7 +151,11 @@ namespace AccessPROcloud
             fileapath = Gen.GetCurrDir() + "galvolio.dat";
             string jsonapi = File.ReadAllText(fileapath);
             jsettings = JsonConvert.DeserializeObject<settings>(jsonapi);
-            label1.Text = jsonapi;
+            // The settings are shown without their passwords.
+            JObject shown = JObject.Parse(jsonapi);
+            foreach (string secret in new[] { "dbpw", "smspwd", "ftppwd", "adminpwd" })
+                shown.Remove(secret);
+            label1.Text = shown.ToString();
         }
 
         private void btnCheck_Click(object sender, EventArgs e)

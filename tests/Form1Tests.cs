@@ -1,4 +1,5 @@
 using ncSystem;
+using Newtonsoft.Json.Linq;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -56,7 +57,10 @@ namespace AccessPROcloud.Tests
                 Assert.False(saved.addtemp);
                 Assert.Equal("north gate", saved.rlocation);
                 Assert.Equal(Gen.GetCurrDir(), Field<Label>(form, "lblSource").Text);
-                Assert.Equal(File.ReadAllText(Gen.GetCurrDir() + "galvolio.dat"), Field<Label>(form, "label1").Text);
+                JObject shown = JObject.Parse(Field<Label>(form, "label1").Text);
+                Assert.Equal("http://127.0.0.1:8086/", (string)shown["url"]);
+                Assert.Null(shown["dbpw"]);
+                Assert.Null(shown["ftppwd"]);
             }
         }
 

@@ -1,3 +1,4 @@
+using ncSystem;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -76,6 +77,22 @@ namespace AccessPROcloud.Tests
                 Assert.False(SftpHelper.downloadSFTPFile(host, user, "wrong", work, "a.txt", localFolder(), port));
                 Assert.False(SftpHelper.deleteSFTPFile(host, user, "wrong", work, "a.txt", port));
             }));
+        }
+
+        [Fact]
+        public void ServerShowingAnotherKeyThanTheKeptOneIsRefused()
+        {
+            string known = Gen.GetCurrDir() + "known_hosts";
+            File.WriteAllText(known, host + ":" + port + " AAAA\n");
+            try
+            {
+                Assert.Equal(new[] { "File Download Error" }, Dialogs.Answering(() => Assert.Null(SftpHelper.getFileList(host, port, user, password, work))));
+            }
+            finally
+            {
+                File.Delete(known);
+            }
+            Assert.NotNull(SftpHelper.getFileList(host, port, user, password, work));
         }
 
         [Fact]
