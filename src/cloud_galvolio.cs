@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
-using System.Diagnostics;
 
 namespace AccessPROcloud
 {
@@ -183,9 +182,6 @@ namespace AccessPROcloud
 
         private bool checkCloud(string lcardno)
         {
-            var watch = new System.Diagnostics.Stopwatch();
-            watch.Start();
-
             var URL = "";
             string result;
             // Each query value passes through Gen.EncryptString before going into the query
@@ -193,8 +189,7 @@ namespace AccessPROcloud
             string db = Gen.EncryptString(jsettings.DbName, true);
             string unme = Gen.EncryptString(jsettings.DbUserName, true);
             string pwrd = Gen.EncryptString(jsettings.DbPassword, true);
-            string cardno = lcardno;
-            string cno = Gen.EncryptString(cardno, true);
+            string cno = Gen.EncryptString(lcardno, true);
 
             string[] addresu;
             try
