@@ -86,8 +86,7 @@ namespace AccessPROcloud
                 {
                     sftp.Connect();
                     sftp.ChangeDirectory(destinationpath);
-                    // The comment on this line gives the reason for the smaller buffer. Set it
-                    // after connecting and before the transfer so it applies to the upload.
+                    // Set after connecting and before the transfer, so it applies to the upload.
                     sftp.BufferSize = 4 * 1024; // bypass Payload error large files
 
                     // FileMode.Open throws when the local file is missing. The catch below turns
